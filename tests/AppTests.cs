@@ -68,5 +68,14 @@ namespace Al_Fanoos.Tests
             Assert.Equal("torch: on\n", Printed());
             Assert.Contains("image: fanoos_on_new.png", next.Screen());
         }
+
+        [Fact]
+        public void AboutTapOpensTheAboutPage()
+        {
+            var phone = new Phone();
+            phone.Tap("aboutFRM");
+            Assert.IsType<AboutPage>(phone.TopPage);
+            Assert.Equal("[AboutPage]\nTap the lantern to turn the torch on or off.\n1.0\nsupport@example.com\n", phone.Screen());
+        }
     }
 }
