@@ -52,6 +52,8 @@ namespace Al_Fanoos.Host
         public void Tap(string name)
         {
             var view = TopPage.FindByName<View>(name);
+            if (view == null)
+                return; // not on the top page: as on a phone, the tap hits nothing
             foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
                 tap.SendTapped(view);
         }
