@@ -80,14 +80,14 @@ namespace Al_Fanoos
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            TogleState();
+            ToggleState();
         }
 
         /// <summary>
         /// Flips the torch, then the picture and IsFlashOn, only after the torch call succeeds, so
         /// on any failure the state and picture stay as they were and only a message is shown.
         /// </summary>
-        private async void TogleState()
+        private async void ToggleState()
         {
             if (!IsFlashOn)
             {
